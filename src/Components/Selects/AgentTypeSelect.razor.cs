@@ -1,0 +1,54 @@
+using System.Linq.Expressions;
+using Blazorise;
+using EcosystemMapGenerator.Core.Domain.Enums;
+using Fluxor.Blazor.Web.Components;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
+
+namespace EcosystemMapGenerator.Presentation.Web.BlazorClient.Components.Selects;
+
+/// <summary>
+/// Drop-down over every AgentType except the default, which serves only as a disabled "nothing
+/// chosen" placeholder.
+/// </summary>
+public class AgentTypeSelect : FluxorComponent
+{
+    [Parameter] public AgentType SelectedValue { get; set; }
+    [Parameter] public EventCallback SelectedValueChanged { get; set; }
+    [Parameter] public Expression<Func<AgentType>> SelectedValueExpression { get; set; }
+
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
+    {
+        builder.OpenComponent<Select<AgentType>>(0);
+        builder.AddAttribute(1, "SelectedValue", SelectedValue);
+        // The untyped callback is wrapped so Select<AgentType> gets the typed callback it expects;
+        // the chosen value itself is not passed on to the parent.
+        builder.AddAttribute(2, "SelectedValueChanged", EventCallback.Factory.Create<AgentType>(this, SelectedValueChanged));
+        builder.AddAttribute(3, "SelectedValueExpression", SelectedValueExpression);
+        builder.AddAttribute(4, "ChildContent", (RenderFragment)(content =>
+        {
+            // The default value is listed but disabled, so it can be shown while unset yet never
+            // picked again.
+            content.OpenComponent<SelectItem<AgentType>>(5);
+            content.AddAttribute(6, "Value", default(AgentType));
+            content.AddAttribute(7, "Disabled", true);
+            content.AddAttribute(8, "ChildContent", (RenderFragment)(item => item.AddContent(9, "Select a type...")));
+            content.CloseComponent();
+
+            // Skipping default keeps the placeholder from appearing twice in the list.
+            foreach (var agentType in Enum.GetValues<AgentType>().Where(i => i != default))
+            {
+                content.OpenComponent<SelectItem<AgentType>>(10);
+                content.AddAttribute(11, "Value", agentType);
+                content.AddAttribute(12, "ChildContent", (RenderFragment)(item => item.AddContent(13, agentType.ToString())));
+                content.CloseComponent();
+            }
+        }));
+        builder.AddAttribute(14, "Feedback", (RenderFragment)(feedback =>
+        {
+            feedback.OpenComponent<ValidationError>(15);
+            feedback.CloseComponent();
+        }));
+        builder.CloseComponent();
+    }
+}

@@ -1,0 +1,8 @@
+namespace EcosystemMapGenerator.Core.Domain.Enums;
+
+public enum AgentType
+{
+    None,
+    Actor,
+    Object
+}

@@ -1,0 +1,10 @@
+namespace EcosystemMapGenerator.Core.Domain.Enums;
+
+public enum Cardinality
+{
+    None,
+    OneToOne,
+    OneToMany,
+    ManyToOne,
+    ManyToMany
+}

@@ -1,0 +1,6 @@
+namespace EcosystemMapGenerator.Core.Domain.Model;
+
+public class ApplicationUser
+{
+    public string Id { get; set; }
+}

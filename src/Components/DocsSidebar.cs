@@ -122,7 +122,7 @@ public class DocsSidebar : ComponentBase
                         // Both the link and its sub-list start expanded, so every nested entry is
                         // visible on first render. Setting only one of them to false would leave
                         // the arrow and the list out of step until the first toggle.
-                        __builder5.AddAttribute(47, "IsShow", "true");
+                        __builder5.AddAttribute(47, "IsShow", true);
                         __builder5.AddAttribute(48, "ChildContent", (RenderFragment)((__builder6) => {
                             // The newline and indentation inside the link text collapse to a
                             // single space in HTML, so the label shows as "7 Ecosystems Overview".
@@ -134,7 +134,7 @@ public class DocsSidebar : ComponentBase
                         // same SidebarItem, which is how Blazorise ties the link's toggle to this
                         // list.
                         __builder5.OpenComponent<SidebarSubItem>(51);
-                        __builder5.AddAttribute(52, "IsShow", "true");
+                        __builder5.AddAttribute(52, "IsShow", true);
                         __builder5.AddAttribute(53, "ChildContent", (RenderFragment)((__builder6) => {
                             __builder6.OpenComponent<SidebarItem>(54);
                             __builder6.AddAttribute(55, "ChildContent", (RenderFragment)((__builder7) => {
@@ -219,7 +219,7 @@ public class DocsSidebar : ComponentBase
                         __builder5.AddAttribute(94, "Toggled", EventCallback.Factory.Create<bool>(this, (bool isOpen) => {
                             ecosystemWorkspaceSidebarSubItems.Toggle(isOpen);
                         }));
-                        __builder5.AddAttribute(95, "IsShow", "true");
+                        __builder5.AddAttribute(95, "IsShow", true);
                         __builder5.AddAttribute(96, "ChildContent", (RenderFragment)((__builder6) => {
                             __builder6.AddMarkupContent(97, "<a href=\"javascript:;\" onclick=\"document.location.hash=\'ecosystem-workspace\';\">8 Ecosystem\n                        Workspace</a>");
                         }));
@@ -228,7 +228,7 @@ public class DocsSidebar : ComponentBase
                         // Holds 8.1 to 8.7. The last four entries are themselves expandable, so
                         // this is the only sub-list that nests further sub-lists.
                         __builder5.OpenComponent<SidebarSubItem>(99);
-                        __builder5.AddAttribute(100, "IsShow", "true");
+                        __builder5.AddAttribute(100, "IsShow", true);
                         __builder5.AddAttribute(101, "ChildContent", (RenderFragment)((__builder6) => {
                             __builder6.OpenComponent<SidebarItem>(102);
                             __builder6.AddAttribute(103, "ChildContent", (RenderFragment)((__builder7) => {
@@ -270,7 +270,7 @@ public class DocsSidebar : ComponentBase
                                 __builder7.AddAttribute(123, "Toggled", EventCallback.Factory.Create<bool>(this, (bool isOpen) => {
                                     rolesTableSidebarSubItems.Toggle(isOpen);
                                 }));
-                                __builder7.AddAttribute(124, "IsShow", "true");
+                                __builder7.AddAttribute(124, "IsShow", true);
                                 __builder7.AddAttribute(125, "ChildContent", (RenderFragment)((__builder8) => {
                                     // For a deeper entry the anchor still sits directly on the
                                     // help page. The sidebar nesting does not change the hash, so
@@ -280,7 +280,7 @@ public class DocsSidebar : ComponentBase
                                 __builder7.CloseComponent();
                                 __builder7.AddMarkupContent(127, "\n                        ");
                                 __builder7.OpenComponent<SidebarSubItem>(128);
-                                __builder7.AddAttribute(129, "IsShow", "true");
+                                __builder7.AddAttribute(129, "IsShow", true);
                                 __builder7.AddAttribute(130, "ChildContent", (RenderFragment)((__builder8) => {
                                     __builder8.OpenComponent<SidebarItem>(131);
                                     __builder8.AddAttribute(132, "ChildContent", (RenderFragment)((__builder9) => {
@@ -330,14 +330,14 @@ public class DocsSidebar : ComponentBase
                                 __builder7.AddAttribute(153, "Toggled", EventCallback.Factory.Create<bool>(this, (bool isOpen) => {
                                     agentsSidebarSubItems.Toggle(isOpen);
                                 }));
-                                __builder7.AddAttribute(154, "IsShow", "true");
+                                __builder7.AddAttribute(154, "IsShow", true);
                                 __builder7.AddAttribute(155, "ChildContent", (RenderFragment)((__builder8) => {
                                     __builder8.AddMarkupContent(156, "<a href=\"javascript:;\" onclick=\"document.location.hash=\'the-agents-table\';\">\n                                8.5 The\n                                Agents Table</a>");
                                 }));
                                 __builder7.CloseComponent();
                                 __builder7.AddMarkupContent(157, "\n                        ");
                                 __builder7.OpenComponent<SidebarSubItem>(158);
-                                __builder7.AddAttribute(159, "IsShow", "true");
+                                __builder7.AddAttribute(159, "IsShow", true);
                                 __builder7.AddAttribute(160, "ChildContent", (RenderFragment)((__builder8) => {
                                     __builder8.OpenComponent<SidebarItem>(161);
                                     __builder8.AddAttribute(162, "ChildContent", (RenderFragment)((__builder9) => {
@@ -383,14 +383,14 @@ public class DocsSidebar : ComponentBase
                                 __builder7.AddAttribute(183, "Toggled", EventCallback.Factory.Create<bool>(this, (bool isOpen) => {
                                     interactionsSidebarSubItems.Toggle(isOpen);
                                 }));
-                                __builder7.AddAttribute(184, "IsShow", "true");
+                                __builder7.AddAttribute(184, "IsShow", true);
                                 __builder7.AddAttribute(185, "ChildContent", (RenderFragment)((__builder8) => {
                                     __builder8.AddMarkupContent(186, "<a href=\"javascript:;\" onclick=\"document.location.hash=\'the-interactions-table\';\">\n                                8.6 The Interactions Table</a>");
                                 }));
                                 __builder7.CloseComponent();
                                 __builder7.AddMarkupContent(187, "\n                        ");
                                 __builder7.OpenComponent<SidebarSubItem>(188);
-                                __builder7.AddAttribute(189, "IsShow", "true");
+                                __builder7.AddAttribute(189, "IsShow", true);
                                 __builder7.AddAttribute(190, "ChildContent", (RenderFragment)((__builder8) => {
                                     __builder8.OpenComponent<SidebarItem>(191);
                                     __builder8.AddAttribute(192, "ChildContent", (RenderFragment)((__builder9) => {
@@ -441,14 +441,14 @@ public class DocsSidebar : ComponentBase
                                 __builder7.AddAttribute(213, "Toggled", EventCallback.Factory.Create<bool>(this, (bool isOpen) => {
                                     diagramViewerSidebarSubItems.Toggle(isOpen);
                                 }));
-                                __builder7.AddAttribute(214, "IsShow", "true");
+                                __builder7.AddAttribute(214, "IsShow", true);
                                 __builder7.AddAttribute(215, "ChildContent", (RenderFragment)((__builder8) => {
                                     __builder8.AddMarkupContent(216, "<a href=\"javascript:;\" onclick=\"document.location.hash=\'the-ecosystem-diagram-viewer\';\">\n                                8.7 The Ecosystem Diagram Viewer</a>");
                                 }));
                                 __builder7.CloseComponent();
                                 __builder7.AddMarkupContent(217, "\n                        ");
                                 __builder7.OpenComponent<SidebarSubItem>(218);
-                                __builder7.AddAttribute(219, "IsShow", "true");
+                                __builder7.AddAttribute(219, "IsShow", true);
                                 __builder7.AddAttribute(220, "ChildContent", (RenderFragment)((__builder8) => {
                                     __builder8.OpenComponent<SidebarItem>(221);
                                     __builder8.AddAttribute(222, "ChildContent", (RenderFragment)((__builder9) => {

@@ -25,10 +25,10 @@ namespace EcosystemMapGenerator.Presentation.Web.BlazorClient.Pages;
 [Authorize]
 public class Ecosystems : FluxorComponent
 {
-    private AddModal<Ecosystem> _addModal;
-    private EditModal<Ecosystem> _editModal;
-    private DeleteModal<Ecosystem> _deleteModal;
-    private CopyModal<Ecosystem> _copyModal;
+    private AddModal<Core.Domain.Model.Ecosystem> _addModal;
+    private EditModal<Core.Domain.Model.Ecosystem> _editModal;
+    private DeleteModal<Core.Domain.Model.Ecosystem> _deleteModal;
+    private CopyModal<Core.Domain.Model.Ecosystem> _copyModal;
 
     [Inject] private IState<EcosystemState> EcosystemsState { get; set; }
     [Inject] private IDispatcher Dispatcher { get; set; }
@@ -50,20 +50,20 @@ public class Ecosystems : FluxorComponent
     private void ShowAddModal()
     {
         _addModal.Show();
-        _addModal.Model = new Ecosystem();
+        _addModal.Model = new Core.Domain.Model.Ecosystem();
     }
     
     /// <summary>
     /// The dialog closes right after dispatch, without waiting for the create to finish or checking
     /// whether it fails.
     /// </summary>
-    private void Create(Ecosystem ecosystem)
+    private void Create(Core.Domain.Model.Ecosystem ecosystem)
     {
         Dispatcher.Dispatch(new CreateEcosystemAction(ecosystem));
         _addModal.Hide();
     }
 
-    private void Update(Ecosystem ecosystem)
+    private void Update(Core.Domain.Model.Ecosystem ecosystem)
     {
         Dispatcher.Dispatch(new UpdateEcosystemAction(ecosystem));
         _editModal.Hide();
@@ -79,7 +79,7 @@ public class Ecosystems : FluxorComponent
         _deleteModal.Hide();
     }
 
-    private void Copy(Ecosystem ecosystem)
+    private void Copy(Core.Domain.Model.Ecosystem ecosystem)
     {
         Dispatcher.Dispatch(new CopyEcosystemAction(ecosystem));
         _copyModal.Hide();
@@ -137,27 +137,27 @@ public class Ecosystems : FluxorComponent
 
         // Each dialog is rendered once for the page, and the reference capture stores the instance
         // that the handlers above use.
-        builder.OpenComponent<AddModal<Ecosystem>>(19);
-        builder.AddAttribute(20, "OnSubmit", EventCallback.Factory.Create<Ecosystem>(this, Create));
-        builder.AddComponentReferenceCapture(21, value => _addModal = (AddModal<Ecosystem>)value);
+        builder.OpenComponent<AddModal<Core.Domain.Model.Ecosystem>>(19);
+        builder.AddAttribute(20, "OnSubmit", EventCallback.Factory.Create<Core.Domain.Model.Ecosystem>(this, Create));
+        builder.AddComponentReferenceCapture(21, value => _addModal = (AddModal<Core.Domain.Model.Ecosystem>)value);
         builder.CloseComponent();
         builder.AddMarkupContent(22, "\n    ");
 
-        builder.OpenComponent<EditModal<Ecosystem>>(23);
-        builder.AddAttribute(24, "OnSubmit", EventCallback.Factory.Create<Ecosystem>(this, Update));
-        builder.AddComponentReferenceCapture(25, value => _editModal = (EditModal<Ecosystem>)value);
+        builder.OpenComponent<EditModal<Core.Domain.Model.Ecosystem>>(23);
+        builder.AddAttribute(24, "OnSubmit", EventCallback.Factory.Create<Core.Domain.Model.Ecosystem>(this, Update));
+        builder.AddComponentReferenceCapture(25, value => _editModal = (EditModal<Core.Domain.Model.Ecosystem>)value);
         builder.CloseComponent();
         builder.AddMarkupContent(26, "\n    ");
 
-        builder.OpenComponent<DeleteModal<Ecosystem>>(27);
+        builder.OpenComponent<DeleteModal<Core.Domain.Model.Ecosystem>>(27);
         builder.AddAttribute(28, "OnSubmit", EventCallback.Factory.Create<string>(this, Delete));
-        builder.AddComponentReferenceCapture(29, value => _deleteModal = (DeleteModal<Ecosystem>)value);
+        builder.AddComponentReferenceCapture(29, value => _deleteModal = (DeleteModal<Core.Domain.Model.Ecosystem>)value);
         builder.CloseComponent();
         builder.AddMarkupContent(30, "\n    ");
 
-        builder.OpenComponent<CopyModal<Ecosystem>>(31);
-        builder.AddAttribute(32, "OnSubmit", EventCallback.Factory.Create<Ecosystem>(this, Copy));
-        builder.AddComponentReferenceCapture(33, value => _copyModal = (CopyModal<Ecosystem>)value);
+        builder.OpenComponent<CopyModal<Core.Domain.Model.Ecosystem>>(31);
+        builder.AddAttribute(32, "OnSubmit", EventCallback.Factory.Create<Core.Domain.Model.Ecosystem>(this, Copy));
+        builder.AddComponentReferenceCapture(33, value => _copyModal = (CopyModal<Core.Domain.Model.Ecosystem>)value);
         builder.CloseComponent();
     }
 }

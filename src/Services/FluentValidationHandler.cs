@@ -88,9 +88,11 @@ namespace EcosystemMapGenerator.Presentation.Web.BlazorClient.Services
             if (memberExpression != null)
                 if (memberExpression.Member is System.Reflection.PropertyInfo propertyInfo)
                 {
-                    // The value is converted to the property type, so "5" can fill an int; an
-                    // unconvertible value throws instead of giving a validation error.
-                    var convertedValue = Convert.ChangeType(value, propertyInfo.PropertyType);
+                    // The value is converted to the property type, or the type a nullable wraps,
+                    // so "5" can fill an int or int?; null is set as it is (a value type's
+                    // default). An unconvertible value throws instead of giving a validation error.
+                    var propertyType = Nullable.GetUnderlyingType(propertyInfo.PropertyType) ?? propertyInfo.PropertyType;
+                    var convertedValue = value == null ? null : Convert.ChangeType(value, propertyType);
                     propertyInfo.SetValue(target, convertedValue, null);
                 }
                 else

@@ -113,9 +113,10 @@ namespace EcosystemMapGenerator.Presentation.Web.BlazorClient.Components.Cytosca
 
         private async Task GenerateCode()
         {
-            // The response status is not checked, so an error body would be downloaded as the .alp
-            // file.
+            // An error status throws, so the app's error bar reports it and no error body is
+            // downloaded as the .alp file.
             var response = await Client.PostAsJsonAsync("code", EcosystemState.Value.CurrentEcosystem);            
+            response.EnsureSuccessStatusCode();
             await DownloadFileService.DownloadFile(EcosystemState.Value.CurrentEcosystem.Name + ".alp", response.Content.ReadAsStream(), "application/octet-stream");
         }
 

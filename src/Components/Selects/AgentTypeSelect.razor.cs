@@ -22,7 +22,7 @@ public class AgentTypeSelect : FluxorComponent
         builder.OpenComponent<Select<AgentType>>(0);
         builder.AddAttribute(1, "SelectedValue", SelectedValue);
         // The untyped callback is wrapped so Select<AgentType> gets the typed callback it expects;
-        // the chosen value itself is not passed on to the parent.
+        // the wrapped delegate still receives the chosen value.
         builder.AddAttribute(2, "SelectedValueChanged", EventCallback.Factory.Create<AgentType>(this, SelectedValueChanged));
         builder.AddAttribute(3, "SelectedValueExpression", SelectedValueExpression);
         builder.AddAttribute(4, "ChildContent", (RenderFragment)(content =>

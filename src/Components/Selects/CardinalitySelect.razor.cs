@@ -22,7 +22,7 @@ public class CardinalitySelect : FluxorComponent
         builder.OpenComponent<Select<Cardinality>>(0);
         builder.AddAttribute(1, "SelectedValue", SelectedValue);
         // The untyped callback is wrapped so Select<Cardinality> gets the typed callback it
-        // expects; the chosen value itself is not passed on to the parent.
+        // expects; the wrapped delegate still receives the chosen value.
         builder.AddAttribute(2, "SelectedValueChanged", EventCallback.Factory.Create<Cardinality>(this, SelectedValueChanged));
         builder.AddAttribute(3, "SelectedValueExpression", SelectedValueExpression);
         builder.AddAttribute(4, "ChildContent", (RenderFragment)(content =>

@@ -1,5 +1,6 @@
 using Blazorise;
 using Bunit;
+using EcosystemMapGenerator.Core.Domain.Enums;
 using EcosystemMapGenerator.Core.Domain.Model;
 using EcosystemMapGenerator.Core.Domain.Validators;
 using EcosystemMapGenerator.Presentation.Web.BlazorClient.Services;
@@ -29,5 +30,14 @@ public class ValidationTests : BunitContext
         Assert.Empty(cut.FindAll(".invalid-feedback"));
         Assert.DoesNotContain("is-invalid", cut.Find("input").ClassName);
         Assert.Null(role.Name); // only a fresh Role is validated; the bound model is untouched
+    }
+
+    /// <summary>A value-type field cleared to null takes its default, so validation reports on it instead of throwing.</summary>
+    [Fact]
+    public void FluentValidationHandlerFillsAClearedValueTypeFieldWithItsDefault()
+    {
+        var interaction = new FluentValidationHandler<InteractionValidator>().SetPropertyValue(new Interaction { Cardinality = Cardinality.OneToMany }, "Cardinality", null);
+
+        Assert.Equal(Cardinality.None, ((Interaction)interaction).Cardinality);
     }
 }

@@ -22,6 +22,9 @@ public class CopyEcosystemActionEffect : Effect<CopyEcosystemAction>
 	public override async Task HandleAsync(CopyEcosystemAction action, IDispatcher dispatcher)
 	{
 		var response = await _client.PostAsJsonAsync($"ecosystem/{action.Ecosystem.Id}", action.Ecosystem);
-		dispatcher.Dispatch(new CreateEcosystemResultAction(await response.Content.ReadFromJsonAsync<Ecosystem>()));
+		// An error status throws, as GetFromJsonAsync does, so its body never becomes an ecosystem.
+		response.EnsureSuccessStatusCode();
+		var ecosystem = await response.Content.ReadFromJsonAsync<Ecosystem>();
+		if (ecosystem is not null) dispatcher.Dispatch(new CreateEcosystemResultAction(ecosystem));
 	}
 }

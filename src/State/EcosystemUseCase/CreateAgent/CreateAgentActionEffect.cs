@@ -17,10 +17,11 @@ public class CreateAgentActionEffect : Effect<CreateAgentAction>
 	public override async Task HandleAsync(CreateAgentAction action, IDispatcher dispatcher)
 	{
 		var response = await _client.PostAsJsonAsync("ecosystem/agent", action.Agent);
-        // A null body is passed on with the null-forgiving operator, and the reducer would then
-        // fail when it reads Agent.Id.
+        // An error status throws, and a null body dispatches nothing, so the reducer only gets a
+        // stored agent.
+        response.EnsureSuccessStatusCode();
         Agent? agent = await response.Content.ReadFromJsonAsync<Agent?>();
 
-		dispatcher.Dispatch(new CreateAgentResultAction(agent!));
+		if (agent is not null) dispatcher.Dispatch(new CreateAgentResultAction(agent));
 	}
 }

@@ -20,6 +20,9 @@ public class CreateEcosystemActionEffect : Effect<CreateEcosystemAction>
 	public override async Task HandleAsync(CreateEcosystemAction action, IDispatcher dispatcher)
 	{
 		var response = await _client.PostAsJsonAsync("ecosystem", action.Ecosystem);
-		dispatcher.Dispatch(new CreateEcosystemResultAction(await response.Content.ReadFromJsonAsync<Ecosystem>()));
+		// An error status throws, as GetFromJsonAsync does, so its body never becomes an ecosystem.
+		response.EnsureSuccessStatusCode();
+		var ecosystem = await response.Content.ReadFromJsonAsync<Ecosystem>();
+		if (ecosystem is not null) dispatcher.Dispatch(new CreateEcosystemResultAction(ecosystem));
 	}
 }

@@ -16,10 +16,12 @@ public class CreateInteractionActionEffect : Effect<CreateInteractionAction>
 	public override async Task HandleAsync(CreateInteractionAction action, IDispatcher dispatcher)
 	{
 		var response = await _client.PostAsJsonAsync("ecosystem/interaction", action.Interaction);
-        // A null body is passed on with the null-forgiving operator, and the reducer would then
-        // fail when it reads Interaction.Id.
+        // An error status throws, and a null body dispatches nothing, so the reducer only gets a
+        // stored interaction.
+        response.EnsureSuccessStatusCode();
         Interaction? interaction = await response.Content.ReadFromJsonAsync<Interaction?>();
-		var newAction = new CreateInteractionResultAction(interaction!);
+		if (interaction is null) return;
+		var newAction = new CreateInteractionResultAction(interaction);
         dispatcher.Dispatch(newAction);
 	}
 }

@@ -21,10 +21,12 @@ public class CreateRoleActionEffect : Effect<CreateRoleAction>
 	public override async Task HandleAsync(CreateRoleAction action, IDispatcher dispatcher)
 	{
 		var response = await _client.PostAsJsonAsync("ecosystem/role", action.Role);
-		// A null body is passed on with the null-forgiving operator, and the reducer would then
-		// fail when it reads Role.Id.
+		// An error status throws, and a null body dispatches nothing, so the reducer only gets a
+		// stored role.
+		response.EnsureSuccessStatusCode();
 		Role? role = await response.Content.ReadFromJsonAsync<Role?>();
-		var newAction = new CreateRoleResultAction(role!);
+		if (role is null) return;
+		var newAction = new CreateRoleResultAction(role);
 
         dispatcher.Dispatch(newAction);
 	}

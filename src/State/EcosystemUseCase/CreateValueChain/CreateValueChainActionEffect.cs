@@ -20,10 +20,12 @@ public class CreateValueChainActionEffect : Effect<CreateValueChainAction>
     public override async Task HandleAsync(CreateValueChainAction action, IDispatcher dispatcher)
     {
 		var response = await _client.PostAsJsonAsync("ecosystem/value-chain", action.ValueChain);
-		// A null body is passed on with the null-forgiving operator, and the reducer would then
-		// fail when it reads the value chain.
+		// An error status throws, and a null body dispatches nothing, so the reducer only gets a
+		// stored value chain.
+		response.EnsureSuccessStatusCode();
 		ValueChain? valueChain = await response.Content.ReadFromJsonAsync<ValueChain?>();
-		var newAction = new CreateValueChainResultAction(valueChain!);
+		if (valueChain is null) return;
+		var newAction = new CreateValueChainResultAction(valueChain);
 
         dispatcher.Dispatch(newAction);
     }
